@@ -23,7 +23,7 @@ namespace NavClient
             Panel action = new Panel { Dock = DockStyle.Top };
             action.Controls.Add(new NavButton { Text = "OK" });
 
-            Form page = new Form { Text = "Customer" };
+            Form page = new Form();
             page.Controls.AddRange(new Control[] { addIn.Control, action, field, new Panel { Name = "MenuContentPane", Dock = DockStyle.Top }, new CaptionLabel { Text = "Customer", Dock = DockStyle.Top } });
             return page;
         }
