@@ -22,6 +22,7 @@ namespace TechDays2014.Test
 
         Control _control;
         Form _form;
+        Form _styledForm;
 
         public const int WM_NCLBUTTONDOWN = 0xA1;
         public const int HT_CAPTION = 0x2;
@@ -118,7 +119,9 @@ namespace TechDays2014.Test
                     _form.Left = Screen.FromControl(_form).Bounds.Width / 2 - _form.Width / 2;
                     _form.Top = Screen.FromControl(_form).Bounds.Height / 2 - _form.Height / 2;
 
-                    SetControlBackColor(_form, Color.CornflowerBlue);
+                    if (_styledForm != _form) //ShowInTaskbar below recreates the handles, so this runs again
+                        SetControlBackColor(_form, Color.CornflowerBlue);
+                    _styledForm = _form;
 
                     _form.Opacity = 0.9;
 

@@ -26,8 +26,8 @@ namespace FormTweakerTests
                 Assert.Equal(new Rectangle(screen.Width / 2 - 300, screen.Height / 2 - 75, 600, 150), page.Bounds);
                 Assert.Equal(0.9, page.Opacity);
                 Assert.False(page.ShowInTaskbar || page.Controls["MenuContentPane"].Visible);
-                Assert.Equal(new object[] { Color.White, 14f, Color.White, Color.DodgerBlue, 80, FlatStyle.Flat, Color.RoyalBlue, Color.CornflowerBlue },
-                    new object[] { caption.ForeColor, caption.Font.Size, field.BackColor, field.ForeColor, field.Width, action.FlatStyle, action.BackColor, action.Parent.BackColor });
+                Assert.Equal(new object[] { -12, Color.White, 14f, Color.White, Color.DodgerBlue, 80, FlatStyle.Flat, Color.RoyalBlue, Color.CornflowerBlue },
+                    new object[] { caption.Top, caption.ForeColor, caption.Font.Size, field.BackColor, field.ForeColor, field.Width, action.FlatStyle, action.BackColor, action.Parent.BackColor });
             }
         }
 
@@ -64,7 +64,7 @@ namespace FormTweakerTests
                 press.Invoke(field, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
                 Assert.Equal("", File.ReadAllText(log));
                 press.Invoke(field, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
-                Assert.Contains("SendMessage " + page.Handle + " 0xA1 2 0", File.ReadAllLines(log));
+                Assert.Equal(new[] { "SendMessage " + page.Handle + " 0xA1 2 0" }, File.ReadAllLines(log));
             }
         }
     }
