@@ -82,7 +82,7 @@ namespace TechDays2014.Test
             {
                 (control as Button).FlatStyle = FlatStyle.Flat;
 
-                (control as Button).BackColor = Color.RoyalBlue;
+                control.BackColor = Color.RoyalBlue;
                 (control as Button).FlatAppearance.BorderSize = 0;
                 control.ForeColor = Color.White;
                 control.Font = new Font("Segoe UI Light", 14f);
